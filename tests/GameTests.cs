@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -18,18 +19,15 @@ public class GameTests
         "DirtIslandOB", "glassblcokO", "glassblcokOB", "CascleO", "treeO", "treeOB", "waterIslandOB"
     };
 
-    // A new scene that starts with this DieCount saved; null keeps what was saved.
-    static oddtouch NewScene(int? dieCount = 0)
+    // A new scene that starts with this DieCount saved.
+    static oddtouch NewScene(int dieCount = 0)
     {
-        // oddtouch's counts outlive a scene, and its Awake loops while any is above 0
+        // oddtouch's counts outlive a scene, and its Awake brings back what they count
         foreach (var count in typeof(oddtouch).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
         {
             count.SetValue(null, 0);
         }
-        if (dieCount != null)
-        {
-            PlayerPrefs.SetInt("DieCount", dieCount.Value);
-        }
+        PlayerPrefs.SetInt("DieCount", dieCount);
         Host.Build();
         Engine.Frame();
         return Host.odd.GetComponent<oddtouch>();
@@ -116,7 +114,11 @@ public class GameTests
         Kill();
         Host.Do("wait 3");
         Assert.Equal(1, PlayerPrefs.GetInt("DieCount"));
-        NewScene(null);
+        var things = Appeared();
+        // the next start keeps oddtouch's counts, and the things they count are there again (no hang)
+        Assert.True(Task.Run(Host.Build).Wait(10000));
+        Engine.Frame();
+        Assert.Equal(things, Appeared());
         Kill();
         Host.Do("wait 3");
         Assert.Equal(400, oddtouch.saveVer);

@@ -59,59 +59,59 @@ public class oddtouch : MonoBehaviour
         saveVer = 300 + DieCount * 50;
         Instantiate(flashGO, new Vector3(0, 0, 0), transform.rotation);
         ani.SetFloat("emotion", 5);
-        while (Stones > 0)  //new geme call
+        for (int i = 0; i < Stones; i++)  //new geme call
         {
             Instantiate(stoneclone, new Vector3(0, 0, 0), transform.rotation);
         }
-        while (meteors > 0)
+        for (int i = 0; i < meteors; i++)
         {
             Instantiate(meteorO, new Vector3(0, 0, 0), transform.rotation);
         }
-        while (meteorsB > 0)
+        for (int i = 0; i < meteorsB; i++)
         {
             Instantiate(meteorOB, new Vector3(0, 0, 0), transform.rotation);
         }
-        while (dirtislands > 0)
+        for (int i = 0; i < dirtislands; i++)
         {
             Instantiate(DirtIslandO, new Vector3(RandomX, 5, 0), transform.rotation);
         }
-        while (waterislands > 0)
+        for (int i = 0; i < waterislands; i++)
         {
             Instantiate(waterIslandOB, new Vector3(RandomX, RandomY, 0), transform.rotation);
         }
-        while (flowerglassblcoks > 0)
+        for (int i = 0; i < flowerglassblcoks; i++)
         {
             Instantiate(glassblcokOB, new Vector3(0, 0, 0), transform.rotation);
         }
-        while (flowerdirtislands > 0)
+        for (int i = 0; i < flowerdirtislands; i++)
         {
             Instantiate(DirtIslandOB, new Vector3(RandomX, 6, 0), transform.rotation);
         }
-        while (UFOs > 0)
+        for (int i = 0; i < UFOs; i++)
         {
             Instantiate(UFOO, new Vector3(RandomX, 0, 0), transform.rotation);
         }
-        while (glassblcoks > 0)
+        for (int i = 0; i < glassblcoks; i++)
         {
             Instantiate(glassblcokO, new Vector3(RandomX, 4, 0), transform.rotation);
         }
-        while (diamondblackStones > 0)
+        for (int i = 0; i < diamondblackStones; i++)
         {
             Instantiate(DiamondDarkStoneO, new Vector3(0, 0, 0), transform.rotation);
         }
-        while (diamondstones > 0)
+        for (int i = 0; i < diamondstones; i++)
         {
             Instantiate(DiamondStoneO, new Vector3(0, 0, 0), transform.rotation);
         }
-        while (treeBs > 0)
+        for (int i = 0; i < treeBs; i++)
         {
             Instantiate(treeOB, new Vector3(RandomX, 2, 0), transform.rotation);
         }
-        while (trees > 0)
+        for (int i = 0; i < trees; i++)
         {
             Instantiate(treeO, new Vector3(RandomX, 3, 0), transform.rotation);
         }
-        while (cascles > 0)
+        for (int i = 0; i < cascles; i++)
         {
             Instantiate(CascleO, new Vector3(0, 0, 0), transform.rotation);
         }
