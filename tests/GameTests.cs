@@ -226,6 +226,9 @@ public class GameTests
         Assert.True(Math.Abs(drifting.transform.position.x) > 2.5f);
         Assert.Superset(new HashSet<float> { -0.2f, 0.2f }, walks);
         Assert.Equal(0, island.transform.rotation.eulerAngles.z);
+        // minutes later a stone still waits on a few calls, not on twice as many every 40 s
+        Host.Do("wait 200");
+        Assert.InRange(Engine.invokes.Count(p => p.behaviour.gameObject == drifting), 1, 3);
     }
 
     [Theory]

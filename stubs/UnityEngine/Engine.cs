@@ -11,10 +11,10 @@ namespace UnityEngine
     // The engine's part: the host builds a scene, then runs it a frame at a time.
     public static class Engine
     {
-        internal record Pending(MonoBehaviour behaviour, string method, float due);
+        public record Pending(MonoBehaviour behaviour, string method, float due);
 
         public static readonly List<GameObject> scene = new List<GameObject>();
-        internal static readonly List<Pending> invokes = new List<Pending>();
+        public static readonly List<Pending> invokes = new List<Pending>();
         static int frames;
 
         public static void Reset()

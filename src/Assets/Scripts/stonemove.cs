@@ -23,11 +23,12 @@ public class stonemove : MonoBehaviour
     void Think()
     {
         Newmove = Random.Range(-1, 2);
-        Invoke("Poop", 0); //이동 및 애니메이션으로 보이고 싶을 때+ 스크립트의 딜레이 시간 때문에
         if (Newmove == 0)
         {
             Invoke("Think", 0);
+            return;
         }
+        Invoke("Poop", 0); //이동 및 애니메이션으로 보이고 싶을 때+ 스크립트의 딜레이 시간 때문에
     }
 
     void Awake()
@@ -47,7 +48,6 @@ public class stonemove : MonoBehaviour
     void Poop()
     {
         rigid.velocity = new Vector2(Newmove * 0.6f, StoneUp * 0.4f);
-        Invoke("Think", 40);
-        Invoke("Poop", 40);
+        Invoke("Think", 40); // Think invokes Poop
     }
 }
