@@ -27,7 +27,7 @@ namespace UnityEngine
             Application.isPlaying = true;
         }
 
-        // One fixed step: Start, FixedUpdate, the bodies' moves, Update, then the Invokes that are due.
+        // One fixed step: Start, FixedUpdate, the bodies' moves, Update, the Invokes that are due, then LateUpdate.
         public static void Frame()
         {
             var objects = scene.ToList();
@@ -51,6 +51,7 @@ namespace UnityEngine
                     Call(pending.behaviour, pending.method);
                 }
             }
+            behaviours.ForEach(b => Call(b, "LateUpdate"));
             scene.RemoveAll(o => o.destroyed);
             Input.keys.Clear();
             frames++;

@@ -301,7 +301,7 @@ public class oddtouch : MonoBehaviour
             go7.GetComponent<Rigidbody2D>();
         }
     }
-    void FixedUpdate()
+    void LateUpdate()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
