@@ -115,7 +115,7 @@ public static class Host
     public static string Screen()
     {
         var screen = new StringBuilder();
-        screen.AppendLine($"time {Time.time:F2}  HP {oddtouch.point} of {oddtouch.saveVer}  emotion {odd.GetComponent<Animator>().GetFloat("emotion")}");
+        screen.AppendLine($"time {Time.time:F2}  HP {oddtouch.point} of {oddtouch.maxPoint}  emotion {odd.GetComponent<Animator>().GetFloat("emotion")}");
         foreach (var thing in Engine.scene)
         {
             var renderer = thing.GetComponent<Renderer>();

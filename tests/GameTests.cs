@@ -102,7 +102,7 @@ public class GameTests
         }
         Assert.True(least < 0.95f && most > 1.2f && flashed);
         Assert.Equal(550, oddtouch.point);
-        Assert.Equal(550, oddtouch.saveVer);
+        Assert.Equal(550, oddtouch.maxPoint);
         Assert.Contains("unlock(Clone)", Names());
         Assert.InRange(Array.IndexOf(items, Assert.Single(Appeared())), 0, 11);
     }
@@ -121,7 +121,7 @@ public class GameTests
         Assert.Equal(things, Appeared());
         Kill();
         Host.Do("wait 3");
-        Assert.Equal(400, oddtouch.saveVer);
+        Assert.Equal(400, oddtouch.maxPoint);
     }
 
     [Fact]
@@ -133,7 +133,7 @@ public class GameTests
         Host.Do("r");
         Assert.Equal(0, PlayerPrefs.GetInt("DieCount"));
         Assert.Equal(300, oddtouch.point);
-        Assert.Equal(300, oddtouch.saveVer);
+        Assert.Equal(300, oddtouch.maxPoint);
         Assert.Contains("flashGO(Clone)", Names());
     }
 
@@ -150,7 +150,7 @@ public class GameTests
     {
         NewScene();
         Host.Do("click 20");
-        float left = oddtouch.point / oddtouch.saveVer;
+        float left = oddtouch.point / oddtouch.maxPoint;
         var beats = new SortedSet<double>();
         for (int frame = 0; frame < 150; frame++)
         {

@@ -13,8 +13,8 @@ public class hart : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.localScale = new Vector3((oddtouch.point / oddtouch.saveVer * 8) / 10 + heat, (oddtouch.point / oddtouch.saveVer * 8) / 10 + heat,
-                                             (oddtouch.point / oddtouch.saveVer * 8) / 10 + heat);
+        transform.localScale = new Vector3((oddtouch.point / oddtouch.maxPoint * 8) / 10 + heat, (oddtouch.point / oddtouch.maxPoint * 8) / 10 + heat,
+                                             (oddtouch.point / oddtouch.maxPoint * 8) / 10 + heat);
     }
     private void FixedUpdate()
     {
@@ -23,11 +23,11 @@ public class hart : MonoBehaviour
     void beat()
     {
         heat = 0.1f;
-        Invoke("beatB", (oddtouch.point / oddtouch.saveVer * 2) / 10);
+        Invoke("beatB", (oddtouch.point / oddtouch.maxPoint * 2) / 10);
     }
     void beatB()
     {
         heat = 0f;
-        Invoke("beat", (oddtouch.point / oddtouch.saveVer));
+        Invoke("beat", (oddtouch.point / oddtouch.maxPoint));
     }
 }

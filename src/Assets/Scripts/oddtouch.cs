@@ -48,7 +48,7 @@ public class oddtouch : MonoBehaviour
     int damage;
     Animator ani;
     int DieCount;
-    public static float saveVer;
+    public static float maxPoint;
     int RandomCreate;
 
     void Awake()
@@ -56,7 +56,7 @@ public class oddtouch : MonoBehaviour
         ani = GetComponent<Animator>();
         ani.SetFloat("emotion", 1);
         point = 300 + DieCount * 50;
-        saveVer = 300 + DieCount * 50;
+        maxPoint = 300 + DieCount * 50;
         Instantiate(flashGO, new Vector3(0, 0, 0), transform.rotation);
         ani.SetFloat("emotion", 5);
         for (int i = 0; i < Stones; i++)  //new geme call
@@ -291,7 +291,7 @@ public class oddtouch : MonoBehaviour
         Debug.Log("성공");
         DieCount++;
         point = 300 + DieCount * 50;
-        saveVer = 300 + DieCount * 50;
+        maxPoint = 300 + DieCount * 50;
         stroy = 0;
         transform.localScale -= new Vector3(0.1f, 0.01f, 0);
         Invoke("create", 0.1f);
@@ -311,7 +311,7 @@ public class oddtouch : MonoBehaviour
         {
             DieCount = 0;
             point = 300;
-            saveVer = 300;
+            maxPoint = 300;
             Instantiate(flashGO, new Vector3(0, 0, 0), transform.rotation);
             ani.SetFloat("emotion", 1);
         }
