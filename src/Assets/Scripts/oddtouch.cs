@@ -44,7 +44,7 @@ public class oddtouch : MonoBehaviour
     public static int dirtislands;
     public static int waterislands;
     int cri;
-    int stroy;
+    int dying;
     int damage;
     Animator ani;
     int DieCount;
@@ -138,7 +138,7 @@ public class oddtouch : MonoBehaviour
                 cri = Random.Range(1, 150);
             }
 
-            if (stroy == 0)
+            if (dying == 0)
             {
                 Invoke("up", 0.02f);
                 Invoke("up", 0.03f);
@@ -196,7 +196,7 @@ public class oddtouch : MonoBehaviour
             }
             if (point <= 0)
             {
-                stroy = 1;
+                dying = 1;
                 point = 100;
                 Invoke("Die", 0);
                 Invoke("Die", 0.5f);
@@ -292,7 +292,7 @@ public class oddtouch : MonoBehaviour
         DieCount++;
         point = 300 + DieCount * 50;
         maxPoint = 300 + DieCount * 50;
-        stroy = 0;
+        dying = 0;
         transform.localScale -= new Vector3(0.1f, 0.01f, 0);
         Invoke("create", 0.1f);
         if (DieCount == 5)
