@@ -297,8 +297,7 @@ public class oddtouch : MonoBehaviour
         Invoke("create", 0.1f);
         if (DieCount == 5)
         {
-            GameObject go7 = Instantiate(unlock, new Vector3(0, 0, 0), transform.rotation);
-            go7.GetComponent<Rigidbody2D>();
+            Instantiate(unlock, new Vector3(0, 0, 0), transform.rotation);
         }
     }
     void LateUpdate()
